@@ -1,4 +1,4 @@
-// The jobs of shared/JOBS.md, played through the start's commands; one class, as the stand-in's state is static.
+// The game's jobs, played through the start's commands; one class, as the stand-in's state is static.
 using System;
 using System.IO;
 using System.Linq;
